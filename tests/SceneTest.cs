@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a fresh scene of Play, with its own save folder and no signed-in player.
+/// </summary>
+public abstract class SceneTest : IDisposable
+{
+    readonly string dataHome = Path.Combine(Path.GetTempPath(), "hexboard-test-" + Guid.NewGuid().ToString("N"));
+
+    protected SceneTest()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
+        Environment.SetEnvironmentVariable("LANGUAGE", null);
+        Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
+        Social.Active = null;
+        PlayGamesPlatform.InitializeInstance(new PlayGamesClientConfiguration.Builder().Build());
+        Scenes.Register();
+    }
+
+    public void Dispose()
+    {
+        if (Directory.Exists(dataHome)) Directory.Delete(dataHome, true);
+    }
+
+    protected static Game Game { get { return Game.control; } }
+
+    /// <summary>The game scene, as scene 0 opens it, once its fade has run.</summary>
+    protected static void OpenGame()
+    {
+        Host.LoadScene(1);
+        Host.RunSeconds(0.5f);
+    }
+
+    protected static void Tap(GameObject target)
+    {
+        Assert.NotNull(target);
+        Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
+        Program.Tap(point.x, point.y);
+    }
+
+    protected static void Tap(string name) { Tap(GameObject.Find(name)); }
+
+    /// <summary>A field of Game, private ones too, as the scene holds it.</summary>
+    protected static T Field<T>(string name)
+    {
+        return (T)typeof(Game).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Game);
+    }
+
+    protected static int[,] Board { get { return Field<int[,]>("board"); } }
+    protected static Square Cell(int x, int y) { return Field<Square[,]>("squares")[x, y]; }
+
+    /// <summary>Writes the save as the game does, with the given board saved in the slot of its type.</summary>
+    protected static void WriteSave(Save save)
+    {
+        string folder = Application.persistentDataPath + "/Save";
+        Directory.CreateDirectory(folder);
+        using (FileStream file = File.Create(folder + "/saveV7.scs"))
+            new BinaryFormatter().Serialize(file, save);
+    }
+
+    /// <summary>Opens the free menu and chooses the board of that index, once the menu's buttons take taps.</summary>
+    protected static void ChooseFreeBoard(string button)
+    {
+        Tap("Free");
+        Host.RunSeconds(0.5f);
+        Tap(button);
+        Host.RunSeconds(1f);
+    }
+}
