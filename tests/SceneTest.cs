@@ -67,6 +67,45 @@ public abstract class SceneTest : IDisposable
             new BinaryFormatter().Serialize(file, save);
     }
 
+    /// <summary>A board from rows of comma-separated figures, row y = 0 first.</summary>
+    protected static int[,] Rows(params string[] rows)
+    {
+        var board = new int[rows[0].Split(',').Length, rows.Length];
+        for (int y = 0; y < rows.Length; y++)
+        {
+            string[] figures = rows[y].Split(',');
+            for (int x = 0; x < figures.Length; x++) board[x, y] = int.Parse(figures[x]);
+        }
+        return board;
+    }
+
+    /// <summary>A saved medium board, resumed from the free menu.</summary>
+    protected static void ResumeMedium(int score, params string[] rows)
+    {
+        var save = new Save();
+        save.levels[1] = new SaveBoard(1, score, Rows(rows));
+        WriteSave(save);
+        OpenGame();
+        ChooseFreeBoard("Medium");
+    }
+
+    protected static void TapCell(int x, int y) { Tap(Cell(x, y).gameObject); }
+
+    /// <summary>Taps the cell, then the target, then lets the move and what it resolves play out.</summary>
+    protected static void Move(int fromX, int fromY, int toX, int toY)
+    {
+        TapCell(fromX, fromY);
+        TapCell(toX, toY);
+        Host.RunSeconds(3f);
+    }
+
+    protected static int Count(System.Func<int, bool> which)
+    {
+        int count = 0;
+        foreach (int figure in Board) if (which(figure)) count++;
+        return count;
+    }
+
     /// <summary>Opens the free menu and chooses the board of that index, once the menu's buttons take taps.</summary>
     protected static void ChooseFreeBoard(string button)
     {
