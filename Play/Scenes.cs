@@ -341,7 +341,7 @@ public static class Scenes
 
         game.unlockGoalInfo = Info("UnlockGoal", ui, 1.6f, 3.5f);
         game.timerInfo = Info("Timer", ui, -1.6f, 3.5f);
-        game.levelInfo = Info("LevelInfo", ui, -0.8f, 4.4f);
+        game.levelInfo = Info("LevelInfo", ui, -1.2f, 4.0f);
         game.advTimerInfo = Info("AdventureTimer", ui, 0f, 3.5f);
         typeof(Game).GetField("timerAnimator", BindingFlags.Instance | BindingFlags.NonPublic)
             .SetValue(game, game.advTimerInfo.gameObject.AddComponent<Animator>());

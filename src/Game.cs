@@ -1322,6 +1322,8 @@ public class Game : MonoBehaviour {
 
 	private void AddWall ()
 	{
+		if (theEmptyTiles == null)
+			theEmptyTiles = Tiles (0);
 		if (theEmptyTiles.Count > 0)
 		{
 			int randomCell = Random.Range (0, theEmptyTiles.Count);

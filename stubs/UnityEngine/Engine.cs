@@ -21,22 +21,23 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly Dictionary<int, Action> sceneBuilders = new Dictionary<int, Action>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
-        static readonly Dictionary<(Type, string), MethodInfo[]> methodCache = new Dictionary<(Type, string), MethodInfo[]>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
         static bool building;
         static int pendingScene = -1;
         static float nextFixed;
 
         // ---------- messages ----------
 
-        static MethodInfo[] Methods(Type type, string name)
+        /// <summary>The method of that name with zero or one parameter, the wanted count first; null when the script has none.</summary>
+        static MethodInfo Method(Type type, string name, bool hasArg)
         {
-            if (!methodCache.TryGetValue((type, name), out MethodInfo[] found))
+            if (!methodCache.TryGetValue((type, name, hasArg), out MethodInfo found))
             {
                 var list = new List<MethodInfo>();
                 for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                     list.AddRange(t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                         .Where(m => m.Name == name && m.GetParameters().Length <= 1));
-                found = methodCache[(type, name)] = list.ToArray();
+                found = methodCache[(type, name, hasArg)] = list.FirstOrDefault(m => m.GetParameters().Length == (hasArg ? 1 : 0)) ?? list.FirstOrDefault();
             }
             return found;
         }
@@ -44,9 +45,8 @@ namespace UnityEngine
         /// <summary>Calls the method of that name, with zero or one argument; false when the script has none.</summary>
         internal static bool Invoke(MonoBehaviour script, string name, object arg, bool hasArg)
         {
-            MethodInfo[] methods = Methods(script.GetType(), name);
-            if (methods.Length == 0) return false;
-            MethodInfo method = methods.FirstOrDefault(m => m.GetParameters().Length == (hasArg ? 1 : 0)) ?? methods[0];
+            MethodInfo method = Method(script.GetType(), name, hasArg);
+            if (method == null) return false;
             object[] args = method.GetParameters().Length == 0 ? null : new[] { arg };
             try
             {
@@ -207,7 +207,11 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Scripts()
         {
-            return objects.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+            var scripts = new List<MonoBehaviour>();
+            foreach (GameObject go in objects)
+                foreach (Component component in go.components)
+                    if (component is MonoBehaviour script) scripts.Add(script);
+            return scripts;
         }
 
         static bool Runs(MonoBehaviour script)

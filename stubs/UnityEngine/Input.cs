@@ -103,12 +103,13 @@ namespace UnityEngine
         {
             hitInfo = new RaycastHit();
             bool found = false;
-            foreach (GameObject go in Engine.objects.ToList())
+            foreach (GameObject go in Engine.objects)
             {
-                if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0) continue;
-                foreach (Collider collider in go.components.OfType<Collider>())
+                if ((layerMask & (1 << go.layer)) == 0) continue;
+                foreach (Component component in go.components)
                 {
-                    if (collider.Raycast(ray, out RaycastHit hit, maxDistance) && (!found || hit.distance < hitInfo.distance))
+                    if (component is Collider collider && go.activeInHierarchy
+                        && collider.Raycast(ray, out RaycastHit hit, maxDistance) && (!found || hit.distance < hitInfo.distance))
                     {
                         hitInfo = hit;
                         found = true;
