@@ -351,8 +351,8 @@ public static class Scenes
     {
         var askReset = Popup("AskReset", ui);
         Sprite("reset-question", askReset.transform, 0, 1f);
-        Button("yes-reset", "GoReset", askReset.transform, -0.9f, -0.5f);
-        Button("no-reset", "CancelReset", askReset.transform, 0.9f, -0.5f);
+        Button("yes-reset", "GoReset", askReset.transform, -0.9f, -2f);
+        Button("no-reset", "CancelReset", askReset.transform, 0.9f, -2f);
         game.askResetObj = askReset;
 
         var askBack = Popup("AskBack", ui);
