@@ -1,5 +1,6 @@
 // Stand-in for the Play Games plug-in's platform: signing in succeeds for one local player; while
 // signed in, achievements and scores are kept in memory for the run; the overlays print what is kept.
+// As with the online service, every answer comes back on the game's thread in a later frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +19,7 @@ namespace GooglePlayGames
             public void Authenticate(Action<bool> callback)
             {
                 authenticated = true;
-                callback?.Invoke(true);
+                Later(callback, true);
             }
         }
 
@@ -45,7 +46,7 @@ namespace GooglePlayGames
         {
             if (player.authenticated)
                 achievements[achievementID] = Math.Max(progress, achievements.TryGetValue(achievementID, out double had) ? had : 0);
-            callback?.Invoke(player.authenticated);
+            Later(callback, player.authenticated);
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
@@ -55,7 +56,7 @@ namespace GooglePlayGames
                 if (!scores.ContainsKey(board)) scores[board] = new List<long>();
                 scores[board].Add(score);
             }
-            callback?.Invoke(player.authenticated);
+            Later(callback, player.authenticated);
         }
 
         /// <summary>The player's row: the rank of the last score posted among the scores kept on that board.</summary>
@@ -65,7 +66,7 @@ namespace GooglePlayGames
             var data = new LeaderboardScoreData();
             if (player.authenticated && scores.TryGetValue(leaderboardId, out List<long> kept))
                 data.PlayerScore = new PlayerScore(1 + kept.Count(s => s > kept[kept.Count - 1]));
-            callback?.Invoke(data);
+            Later(callback, data);
         }
 
         public void ShowAchievementsUI()
@@ -84,6 +85,26 @@ namespace GooglePlayGames
         {
             if (!player.authenticated) { Console.WriteLine("leaderboard " + leaderboardId + ": no player is signed in"); return; }
             Console.WriteLine("leaderboard " + leaderboardId + ": " + (scores.TryGetValue(leaderboardId, out List<long> kept) ? "best " + kept.Max() : "no score yet"));
+        }
+
+        /// <summary>Runs the callback in the next frame, from a helper object of the scene.</summary>
+        static void Later<T>(Action<T> callback, T answer)
+        {
+            if (callback == null) return;
+            if (CallbackRunner.runner == null)
+                CallbackRunner.runner = new GameObject("PlayGamesCallbacks").AddComponent<CallbackRunner>();
+            CallbackRunner.runner.queue.Enqueue(() => callback(answer));
+        }
+
+        class CallbackRunner : MonoBehaviour
+        {
+            internal static CallbackRunner runner;
+            internal readonly Queue<Action> queue = new Queue<Action>();
+
+            void Update()
+            {
+                for (int waiting = queue.Count; waiting > 0; waiting--) queue.Dequeue()();
+            }
         }
 
         class PlayerScore : IScore
