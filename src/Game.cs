@@ -1322,8 +1322,7 @@ public class Game : MonoBehaviour {
 
 	private void AddWall ()
 	{
-		if (theEmptyTiles == null)
-			theEmptyTiles = Tiles (0);
+		theEmptyTiles = Tiles (0);
 		if (theEmptyTiles.Count > 0)
 		{
 			int randomCell = Random.Range (0, theEmptyTiles.Count);
@@ -1388,8 +1387,7 @@ public class Game : MonoBehaviour {
 				questValue = 16;
 			break;						
 		}
-		if (theEmptyTiles == null)
-			theEmptyTiles = Tiles (0);
+		theEmptyTiles = Tiles (0);
 		int randomCell = Random.Range (0, theEmptyTiles.Count);
 		tileQuest = theEmptyTiles [randomCell];
 			int q = questValue;
