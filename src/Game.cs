@@ -2064,7 +2064,7 @@ public class Game : MonoBehaviour {
 				goal = goal / 10;
 
 			levelInfo.gameObject.SetActive (true);
-			levelInfo.textT.text = "Level " + advNoLevel.ToString();
+			levelInfo.textT.text = (Application.systemLanguage == SystemLanguage.French ? "Niveau " : "Level ") + advNoLevel.ToString();
 		}
 		else 
 		{

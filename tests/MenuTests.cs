@@ -116,6 +116,11 @@ public class MenuTests : SceneTest
         Assert.Equal("fr-level-2", Game.levelShower.img.sprite.name);
         Assert.Equal("Niveau 2", Game.levelInfo.textT.text);
         Assert.Equal("fr-goal", Game.uiHigh.textI.sprite.name);
+        Tap("back");
+        Host.RunSeconds(0.5f);
+        Tap("Adventure");
+        Host.RunSeconds(1f);
+        Assert.Equal("Niveau 2", Game.levelInfo.textT.text);
         Game.rankingInfo.ShowRank(3);
         Assert.Equal("Classement # 3", Game.rankingInfo.rankT.text);
     }
