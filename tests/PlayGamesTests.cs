@@ -43,7 +43,7 @@ public class PlayGamesTests : SceneTest
         GameObject ask = GameObject.Find("AskConnect");
         string printed = Printed(() => Tap("Yes"));
         Assert.Contains("sound: yes", printed);
-        Assert.False(ask.activeSelf && ask != null);
+        Assert.False(ask.activeSelf);
         Host.RunSeconds(0.5f);
         Assert.True(Social.localUser.authenticated);
         Assert.NotNull(GameObject.Find("Game"));
