@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public const float frameTime = 1f / 60f;
+        internal const float frameTime = 1f / 60f;
         public static float time { get; internal set; }
         public static float deltaTime { get { return frameTime; } }
         public static float unscaledDeltaTime { get { return frameTime; } }
