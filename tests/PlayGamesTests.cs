@@ -6,8 +6,6 @@ using Xunit;
 
 public class PlayGamesTests : SceneTest
 {
-    const string Bottom = "-1,0,0,0,-1", Empty = "0,0,0,0,0", Top = "-1,-1,0,-1,-1";
-    static readonly string[] FullButOne = { "-1,16,32,16,-1", "32,64,128,32,64", "16,32,16,64,16", "64,16,0,16,32", "32,64,32,64,128", "16,32,16,32,16", "-1,-1,64,-1,-1" };
 
     static void SignIn()
     {

@@ -31,6 +31,11 @@ public abstract class SceneTest : IDisposable
         if (Directory.Exists(dataHome)) Directory.Delete(dataHome, true);
     }
 
+    protected const string Bottom = "-1,0,0,0,-1", Empty = "0,0,0,0,0", Top = "-1,-1,0,-1,-1";
+
+    /// <summary>Medium with only (2,3) empty, and no two equal cells side by side.</summary>
+    protected static readonly string[] FullButOne = { "-1,16,32,16,-1", "32,64,128,32,64", "16,32,16,64,16", "64,16,0,16,32", "32,64,32,64,128", "16,32,16,32,16", "-1,-1,64,-1,-1" };
+
     protected static Game Game { get { return Game.control; } }
 
     /// <summary>The game scene, as scene 0 opens it, once its fade has run.</summary>

@@ -3,7 +3,6 @@ using Xunit;
 
 public class SpecialCellTests : SceneTest
 {
-    const string Bottom = "-1,0,0,0,-1", Empty = "0,0,0,0,0", Top = "-1,-1,0,-1,-1";
 
     [Fact]
     public void AVoidShowsItsTutorialThenJumpsIntoAWalledInCellAndClearsAround()
