@@ -43,11 +43,9 @@ public static class Scenes
         return image;
     }
 
-    static Text Label(string name, Transform parent, float x = 0, float y = 0, string text = "")
+    static Text Label(string name, Transform parent, float x = 0, float y = 0)
     {
-        var label = Obj(name, parent, x, y).AddComponent<Text>();
-        label.text = text;
-        return label;
+        return Obj(name, parent, x, y).AddComponent<Text>();
     }
 
     static Collider Box(GameObject go, float width, float height)
@@ -57,9 +55,9 @@ public static class Scenes
         return box;
     }
 
-    static GameObject Button(string name, string message, Transform parent, float x, float y, float z = 0)
+    static GameObject Button(string name, string message, Transform parent, float x, float y)
     {
-        var go = Obj(name, parent, x, y, z);
+        var go = Obj(name, parent, x, y);
         go.layer = UiLayer;
         var button = go.AddComponent<BoutonSimple>();
         button.message = message;
