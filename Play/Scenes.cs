@@ -16,6 +16,10 @@ public static class Scenes
     {
         Host.RegisterScene(0, BuildStart);
         Host.RegisterScene(1, BuildGame);
+        // The buttons read a tap before the scripts that close a popup on any tap (CloseOnTap, the
+        // level card in Game), so that the popup's panel still stands in front of them.
+        foreach (var button in new[] { typeof(BoutonSimple), typeof(BoutonB), typeof(ToggleSound) })
+            Host.SetExecutionOrder(button, -100);
     }
 
     // ---------- helpers ----------
@@ -74,10 +78,21 @@ public static class Scenes
         return go;
     }
 
+    /// <summary>
+    /// A popup's panel: behind the popup's buttons and wider than the screen, so that a tap on the
+    /// popup reaches nothing beneath it on the UI layer.
+    /// </summary>
+    static GameObject Panel(string name, GameObject popup, float y = 0)
+    {
+        var panel = Obj(name, popup.transform, 0, y, 0.5f);
+        Box(panel, 20f, 20f);
+        return panel;
+    }
+
     static CloseOnTap Closer(string name, Transform parent, string message = null)
     {
         var go = Popup(name, parent);
-        Sprite(name, go.transform);
+        Sprite(name, Panel(name, go).transform);
         var closer = go.AddComponent<CloseOnTap>();
         closer.sendMessage = message != null;
         closer.message = message;
@@ -299,11 +314,13 @@ public static class Scenes
         game.titleObj = title;
 
         game.boutonHowToObj = Button("how-to", "HowTo", ui, -2.1f, -3.9f);
-        game.boutonCreditsObj = Button("credits", "Credits", ui, -0.7f, -3.9f);
-        game.boutonResetObj = Button("reset", "AskForReset", ui, 0.7f, -3.9f);
-        game.boutonBackModeObj = Button("back-to-modes", "BackMode", ui, -2.3f, 4.0f);
+        game.boutonCreditsObj = Button("credits", "Credits", ui, 0f, -3.9f);
+        game.boutonResetObj = Button("reset", "AskForReset", ui, 2.1f, -3.9f);
+        game.boutonBackModeObj = Button("back-to-modes", "BackMode", ui, -2.3f, 4.25f);
 
-        var toggle = Obj("sound-toggle", ui, 2.1f, -3.9f);
+        // The buttons shown during play lie clear of every cell of every board (a board eight
+        // cells high reaches y -3.9 to 4.4): below its odd columns, or above its top row.
+        var toggle = Obj("sound-toggle", ui, 0.87f, -3.9f);
         toggle.layer = UiLayer;
         var toggleSound = toggle.AddComponent<ToggleSound>();
         toggleSound.coll = Box(toggle, 0.6f, 0.6f);
@@ -312,17 +329,17 @@ public static class Scenes
 
         var social = Obj("SocialButtons", ui);
         social.layer = UiLayer;
-        Button("achievements", "ShowAch", social.transform, 1.3f, 4.0f);
-        Button("leaderboards", "ShowLadder", social.transform, 2.2f, 4.0f);
+        Button("achievements", "ShowAch", social.transform, -1.6f, 4.25f);
+        Button("leaderboards", "ShowLadder", social.transform, 1.6f, 4.25f);
         social.SetActive(false);
         game.socialBoutons = social;
     }
 
     static void BuildPlayUi(Game game, Transform ui)
     {
-        game.boutonBackObj = Button("back", "GoBack", ui, -2.3f, 4.0f);
-        game.boutonRestartObj = Button("restart", "Restart", ui, 2.3f, 3.3f);
-        game.boutonTutoCell = Button("cell-tutorial", "TutoCell", ui, 0f, -3.9f);
+        game.boutonBackObj = Button("back", "GoBack", ui, -2.3f, 4.25f);
+        game.boutonRestartObj = Button("restart", "Restart", ui, 2.3f, 4.25f);
+        game.boutonTutoCell = Button("cell-tutorial", "TutoCell", ui, -0.87f, -3.9f);
 
         var score = Obj("Score", ui, 0, 4.0f).AddComponent<UiScore>();
         score.scoreT = Label("ScoreText", score.transform);
@@ -348,22 +365,23 @@ public static class Scenes
     static void BuildPopups(Game game, Transform ui)
     {
         var askReset = Popup("AskReset", ui);
-        Sprite("reset-question", askReset.transform, 0, 1f);
+        Sprite("reset-question", Panel("reset-question", askReset, 1f).transform);
         Button("yes-reset", "GoReset", askReset.transform, -0.9f, -2f);
         Button("no-reset", "CancelReset", askReset.transform, 0.9f, -2f);
         game.askResetObj = askReset;
 
         var askBack = Popup("AskBack", ui);
+        Sprite("restart-question", Panel("restart-question", askBack).transform);
         Button("play-again", "GoRestart", askBack.transform, -0.9f, -1.2f);
         Button("menu", "CancelRestart", askBack.transform, 0.9f, -1.2f);
         game.askBackObj = askBack;
 
         var gameOver = Popup("GameOver", ui, 1.2f);
-        Sprite("game-over", gameOver.transform);
+        Sprite("game-over", Panel("game-over", gameOver).transform);
         game.gameOverObj = gameOver;
 
         var newScore = Popup("NewBest", ui, 1.2f);
-        Sprite("new-best", newScore.transform);
+        Sprite("new-best", Panel("new-best", newScore).transform);
         Button("level-leaderboard", "ShowLadderLevel", newScore.transform, 0, -0.6f);
         var ranking = Obj("Ranking", newScore.transform, 0, 0.6f).AddComponent<RankingInfo>();
         ranking.rankT = Label("RankText", ranking.transform);
@@ -379,7 +397,7 @@ public static class Scenes
 
         var howToObj = Popup("HowTo", ui);
         var howTo = howToObj.AddComponent<UiHowTo>();
-        howTo.pages = Enumerable.Range(1, 3).Select(i => Obj("page-" + i, howToObj.transform, 0, 0.8f)).ToArray();
+        howTo.pages = Enumerable.Range(1, 3).Select(i => Panel("page-" + i, howToObj, 0.8f)).ToArray();
         var pageLanguage = howToObj.AddComponent<LanguageChange>();
         pageLanguage.images = new Image[0];
         pageLanguage.renderers = howTo.pages.Select((page, i) => Sprite("how-to-" + (i + 1), page.transform)).ToArray();
@@ -391,7 +409,7 @@ public static class Scenes
 
         var levelObj = Popup("LevelCard", ui, 0.5f);
         var level = levelObj.AddComponent<Level>();
-        level.img = Obj("card", levelObj.transform).AddComponent<Image>();
+        level.img = Panel("card", levelObj).AddComponent<Image>();
         level.shadow = Obj("card-shadow", levelObj.transform).AddComponent<Image>();
         level.goalT = Label("Goal", levelObj.transform, 0, -0.8f);
         level.shadowT = Label("GoalShadow", levelObj.transform, 0, -0.8f);

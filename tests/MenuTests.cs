@@ -77,16 +77,19 @@ public class MenuTests : SceneTest
         ToggleSound toggle = GameObject.Find("sound-toggle").GetComponent<ToggleSound>();
         Tap("how-to-next");
         Assert.True(Sounding("xylo-1") || Sounding("xylo-2") || Sounding("xylo-3"));
+        Tap("how-to-next");
+        Tap("how-to-next");
         Host.RunSeconds(1f);
 
         Tap(toggle.gameObject);
         Assert.True(Game.soundControl.mute);
         Assert.True(toggle.addImg.enabled);
-        Tap("how-to-next");
+        Tap("how-to");
         Game.soundControl.PlayMerge();
         Game.soundControl.PlayWin();
         Assert.DoesNotContain(new[] { "xylo-1", "xylo-2", "xylo-3", "merge-1", "merge-2", "win" }, Sounding);
 
+        CloseHowTo();
         Tap(toggle.gameObject);
         Assert.False(Game.soundControl.mute);
         Assert.False(toggle.addImg.enabled);
@@ -116,6 +119,7 @@ public class MenuTests : SceneTest
         Assert.Equal("fr-level-2", Game.levelShower.img.sprite.name);
         Assert.Equal("Niveau 2", Game.levelInfo.textT.text);
         Assert.Equal("fr-goal", Game.uiHigh.textI.sprite.name);
+        Tap("card");
         Tap("back");
         Host.RunSeconds(0.5f);
         Tap("Adventure");

@@ -111,6 +111,12 @@ public abstract class SceneTest : IDisposable
         return count;
     }
 
+    /// <summary>Turns the how-to's three pages, as a player does on the first launch.</summary>
+    protected static void CloseHowTo()
+    {
+        for (int page = 0; page < 3; page++) Tap("how-to-next");
+    }
+
     /// <summary>Opens the free menu and chooses the board of that index, once the menu's buttons take taps.</summary>
     protected static void ChooseFreeBoard(string button)
     {

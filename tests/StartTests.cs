@@ -12,6 +12,7 @@ public class StartTests : SceneTest
         Host.RunSeconds(0.5f);
         Assert.NotNull(GameObject.Find("Adventure"));
         Assert.True(Game.howToObj.gameObject.activeSelf);
+        CloseHowTo();
 
         ChooseFreeBoard("Medium");
 

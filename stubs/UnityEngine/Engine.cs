@@ -20,6 +20,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly Dictionary<int, Action> sceneBuilders = new Dictionary<int, Action>();
+        internal static readonly Dictionary<Type, int> executionOrder = new Dictionary<Type, int>();
         static readonly List<KeyValuePair<Object, float>> pendingDestroy = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<(Type, string, bool), MethodInfo> methodCache = new Dictionary<(Type, string, bool), MethodInfo>();
         static bool building;
@@ -211,7 +212,7 @@ namespace UnityEngine
             foreach (GameObject go in objects)
                 foreach (Component component in go.components)
                     if (component is MonoBehaviour script) scripts.Add(script);
-            return scripts;
+            return scripts.OrderBy(s => executionOrder.TryGetValue(s.GetType(), out int order) ? order : 0).ToList();
         }
 
         static bool Runs(MonoBehaviour script)

@@ -12,6 +12,9 @@ namespace UnityEngine
     {
         public static void RegisterScene(int index, Action builder) { Engine.sceneBuilders[index] = builder; }
 
+        /// <summary>The project's script execution order: scripts of that type run before (negative) or after (positive) the others, in every phase.</summary>
+        public static void SetExecutionOrder(Type script, int order) { Engine.executionOrder[script] = order; }
+
         /// <summary>Loads at once: every object is destroyed, the builder runs, then the active objects awake.</summary>
         public static void LoadScene(int index) { Engine.LoadNow(index); }
 
