@@ -30,6 +30,40 @@ public class MenuTests : SceneTest
     }
 
     [Fact]
+    public void APopupTakesTheTapsMeantForWhatLiesBeneathIt()
+    {
+        WriteSave(new Save { mediumHs = 100 });
+        OpenGame();
+        Host.RunSeconds(0.5f);
+        Tap("how-to");
+        Tap("Adventure");
+        Assert.True(Game.howToObj.gameObject.activeSelf);
+        Assert.False(Game.levelShower.gameObject.activeSelf);
+        CloseHowTo();
+
+        Tap("credits");
+        Host.RunSeconds(0.5f);
+        Tap("Free");
+        Assert.False(Game.creditsObj.gameObject.activeSelf);
+        Assert.Null(GameObject.Find("Small"));
+
+        Tap("reset");
+        Tap("Free");
+        Assert.True(Game.askResetObj.activeSelf);
+        Assert.Null(GameObject.Find("Small"));
+        Tap("no-reset");
+
+        Tap("Adventure");
+        Tap("back");
+        Assert.True(Game.levelShower.gameObject.activeSelf);
+        Tap("back");
+        Assert.False(Game.levelShower.gameObject.activeSelf);
+        Host.RunSeconds(1f);
+        Assert.Null(GameObject.Find("Adventure"));
+        Assert.True(Count(f => f > 0) > 0);
+    }
+
+    [Fact]
     public void TheHowToTurnsItsPagesAndClosesPastTheLast()
     {
         OpenGame();

@@ -49,7 +49,7 @@ public abstract class SceneTest : IDisposable
     {
         Assert.NotNull(target);
         Vector3 point = Camera.main.WorldToScreenPoint(target.transform.position);
-        Program.Tap(point.x, point.y);
+        Program.Tap(Mathf.RoundToInt(point.x), Mathf.RoundToInt(point.y));
     }
 
     protected static void Tap(string name) { Tap(GameObject.Find(name)); }

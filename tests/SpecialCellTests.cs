@@ -29,6 +29,25 @@ public class SpecialCellTests : SceneTest
     }
 
     [Fact]
+    public void TheCellTutorialButtonAndTheSoundToggleMoveNoCellOnABoardEightCellsHigh()
+    {
+        var save = new Save { smallHs = 400 };
+        save.levels[2] = new SaveBoard(2, 0, Rows("3,0,0,0,0", Empty, Empty, Empty, Empty, Empty, Empty, Empty));
+        WriteSave(save);
+        OpenGame();
+        ChooseFreeBoard("Large");
+        TapCell(0, 0);
+        Tap(Game.boutonTutoCell);
+        Assert.True(Game.tutoVoidCell.gameObject.activeSelf);
+        Host.RunSeconds(0.5f);
+        Tap(Game.tutoVoidCell.gameObject);
+        Tap("sound-toggle");
+        Assert.True(Game.soundControl.mute);
+        Assert.Equal(3, Board[0, 0]);
+        Assert.Equal(1, Count(f => f > 0));
+    }
+
+    [Fact]
     public void DarkMergesTheHighestNeighbourValueThatMakesAGroupOfFour()
     {
         ResumeMedium(0, Bottom, "0,4,4,0,0", "0,4,0,8,0", Empty, Empty, "0,0,0,0,5", Top);
