@@ -371,7 +371,6 @@ public static class Scenes
         game.askResetObj = askReset;
 
         var askBack = Popup("AskBack", ui);
-        Sprite("restart-question", Panel("restart-question", askBack).transform);
         Button("play-again", "GoRestart", askBack.transform, -0.9f, -1.2f);
         Button("menu", "CancelRestart", askBack.transform, 0.9f, -1.2f);
         game.askBackObj = askBack;
