@@ -344,6 +344,7 @@ public class Game : MonoBehaviour {
 				selectedSquare.MovePath (list, true);
 				goingTo = tile;
 				pendingFigure = selectedSquare.figure;				
+				pendingSpawner = selectedSquare.spawner;
 				board [tile.x, tile.y] = selectedSquare.figure;
 				walkable [tile.x, tile.y] = false;
 				noControl = true;

@@ -160,9 +160,8 @@ public static class MyTools
 
 	public static bool EstImpair(int entier)
 	{
-		// For negative odd numbers this remainder is -1, so only positive odd numbers return true.
-		// Example: -3 gives -1, so the result is false.
-		if(entier - (entier/2)*2 == 1){
+		// For negative odd numbers this remainder is -1, so any remainder but 0 means odd.
+		if(entier - (entier/2)*2 != 0){
 			return true;
 		}
 		else{

@@ -295,7 +295,8 @@ public class PlaySocial : MonoBehaviour {
 		// Loads one row centred on the player, so PlayerScore holds the player's all-time public
 		// rank.
 		PlayGamesPlatform.Instance.LoadScores(id, LeaderboardStart.PlayerCentered, 1, LeaderboardCollection.Public, LeaderboardTimeSpan.AllTime, (data) => {
-            Game.control.ShowRanking(data.PlayerScore.rank);
+            if (data.PlayerScore != null)
+                Game.control.ShowRanking(data.PlayerScore.rank);
         });
 	}
 }

@@ -110,6 +110,8 @@ public class SaveBoard {
 				}
 			}
 			exists = copy.exists;
+			questX = copy.questX;
+			questY = copy.questY;
 		}
 		else {
 			exists = false;

@@ -148,7 +148,7 @@ public class MyToolsTests
     {
         Assert.True(MyTools.EstPair(-4));
         Assert.False(MyTools.EstPair(-3));
-        Assert.False(MyTools.EstImpair(-3));
+        Assert.True(MyTools.EstImpair(-3));
         Assert.True(MyTools.EstImpair(3));
     }
 
