@@ -1207,9 +1207,9 @@ public class Game : MonoBehaviour {
 
 	private void SetAdvTimer ()
 	{
-		int totalCopmute = Mathf.CeilToInt (levelTimer);
-		int seconds = totalCopmute % 60;
-		int minutes = totalCopmute / 60;
+		int totalSeconds = Mathf.CeilToInt (levelTimer);
+		int seconds = totalSeconds % 60;
+		int minutes = totalSeconds / 60;
 
 		string zeroSeconds = "0";
 		if (seconds < 10)
@@ -2098,8 +2098,8 @@ public class Game : MonoBehaviour {
 
 					if (figure >= 0)
 					{
-						float rot = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
-						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), rot, 0);
+						float posY = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
+						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), posY, 0);
 						GameObject square = Instantiate (squarePref, pos, Quaternion.identity);
 						square.transform.SetParent (boardParent.transform);
 						squares [j, i] = square.GetComponent <Square>();
@@ -2122,8 +2122,8 @@ public class Game : MonoBehaviour {
 					
 					if (board [j, i] >= 0)
 					{
-						float rot = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
-						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), rot, 0);
+						float posY = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
+						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), posY, 0);
 						GameObject square = Instantiate (squarePref, pos, Quaternion.identity);
 						square.transform.SetParent (boardParent.transform);
 						squares [j, i] = square.GetComponent <Square>();
@@ -2259,8 +2259,8 @@ public class Game : MonoBehaviour {
 
 				if (figure >= 0)
 				{
-					float rot = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
-					Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), rot, 0);
+					float posY = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
+					Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), posY, 0);
 					GameObject square = Instantiate (squarePref, pos, Quaternion.identity);
 					square.transform.SetParent (boardParent.transform);
 					squares [j, i] = square.GetComponent <Square>();
@@ -2418,8 +2418,8 @@ public class Game : MonoBehaviour {
 
 					if (figure >= 0)
 					{
-						float rot = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
-						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), rot, 0);
+						float posY = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
+						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), posY, 0);
 						GameObject square = Instantiate (squarePref, pos, Quaternion.identity);
 						square.transform.SetParent (boardParent.transform);
 						squares [j, i] = square.GetComponent <Square>();
@@ -2439,8 +2439,8 @@ public class Game : MonoBehaviour {
 					{
 						walkable [j, i] = true;
 						board [j, i] = 0; //sert en debug dans editeur pour la non visibilite des cases
-						float rot = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
-						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), rot, 0);
+						float posY = (height) * (-physicSizey) + (i * 2 + (j % 2)) * physicSizey;
+						Vector3 pos = new Vector3 ((width / 2) * (-physicSizeX) + (j * physicSizeX), posY, 0);
 						GameObject square = Instantiate (squarePref, pos, Quaternion.identity);	
 						square.transform.SetParent (boardParent.transform);				
 						squares [j, i] = square.GetComponent <Square>();

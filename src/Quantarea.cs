@@ -66,10 +66,10 @@ public class Quantarea {
         do{
             success = false;
 
-            int uscore = size;
-            // Only the ring added in the last pass is expanded. uscore is captured first so cells
+            int ringEnd = size;
+            // Only the ring added in the last pass is expanded. ringEnd is captured first so cells
             // added during the pass wait for the next ring.
-            for ( int i = lastcount; i < uscore; i++ ){ 
+            for ( int i = lastcount; i < ringEnd; i++ ){ 
 
                 List<Quantile> foundSurround = NearQuantiles( 
                     quantarea[i], copy.GetLength(0), copy.GetLength(1) 
@@ -92,7 +92,7 @@ public class Quantarea {
                 }
             }
 
-            if ( success ) lastcount = uscore;
+            if ( success ) lastcount = ringEnd;
 
 
             // A safety exit from the loop. hasFound keeps whatever value it had, which may be
@@ -129,8 +129,8 @@ public class Quantarea {
         do{
             success = false;
 
-            int uscore = size;
-            for ( int i = lastcount; i < uscore; i++ ){ 
+            int ringEnd = size;
+            for ( int i = lastcount; i < ringEnd; i++ ){ 
 
                 List<Quantile> foundSurround = NearQuantiles( 
                     quantarea[i], copy.GetLength(0), copy.GetLength(1) 
@@ -145,7 +145,7 @@ public class Quantarea {
                 }
             }
 
-            if ( success ) lastcount = uscore;
+            if ( success ) lastcount = ringEnd;
 
         }while( success );
     }
