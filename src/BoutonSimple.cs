@@ -12,7 +12,7 @@ public class BoutonSimple : MonoBehaviour
     public bool playSound = true;
     float limitUse;
 
-    public UnityEngine.UI.Image icon;
+    public Image icon;
 
     Vector3 targetScale = Vector3.one;
 

@@ -1353,8 +1353,7 @@ public class Game : MonoBehaviour {
 		noControl = false;
 		pendingWallTile = new Tile (-1, -1);
 		soundControl.PlayWall();
-		List<Tile> emptyTravel = Tiles (0);
-		if (emptyTravel.Count == 0)
+		if (Tiles (0).Count == 0)
 			ManageGameOver();
 	}
 
@@ -1391,10 +1390,8 @@ public class Game : MonoBehaviour {
 		theEmptyTiles = Tiles (0);
 		int randomCell = Random.Range (0, theEmptyTiles.Count);
 		tileQuest = theEmptyTiles [randomCell];
-			int q = questValue;
-			
-			board [tileQuest.x, tileQuest.y] = q;
-			squares [tileQuest.x, tileQuest.y].figure = q;
+			board [tileQuest.x, tileQuest.y] = questValue;
+			squares [tileQuest.x, tileQuest.y].figure = questValue;
 			squares [tileQuest.x, tileQuest.y].quest = true;
 			
 			walkable [tileQuest.x, tileQuest.y] = false;
@@ -1638,8 +1635,7 @@ public class Game : MonoBehaviour {
 		//pour pe pas pourr des le debbu
 		if (score < 100)
 		{
-			int randLow = Random.Range (1, 3);
-			return randLow;
+			return Random.Range (1, 3);
 		}
 			
 
@@ -1649,16 +1645,14 @@ public class Game : MonoBehaviour {
 			case 1:
 				if (hasEmp)
 				{
-					int rand3 = Random.Range (1, 3);
-					return rand3;
+					return Random.Range (1, 3);
 				}
 				hasEmp = true;
 				return 3;
 			case 2:
 				if (hasBright)
 				{
-					int rand3 = Random.Range (1, 3);
-					return rand3;
+					return Random.Range (1, 3);
 				}
 				hasBright = true;
 				return 6;
@@ -1667,8 +1661,7 @@ public class Game : MonoBehaviour {
 				{
 					if (hasEmp)
 					{
-						int rand3 = Random.Range (1, 3);
-						return rand3;
+						return Random.Range (1, 3);
 					}
 					hasEmp = true;
 					return 3;
@@ -1679,8 +1672,7 @@ public class Game : MonoBehaviour {
 			case 4:
 				if (hasSticky)
 				{
-					int rand3 = Random.Range (1, 3);
-					return rand3;
+					return Random.Range (1, 3);
 				}
 				hasSticky = true;
 				return 9;

@@ -293,7 +293,7 @@ public class Square : MonoBehaviour {
 	}
 
 	public void MovePath (List<Vector3> path, bool sendEndMessage) {
-		GameObject movingS = Instantiate (movingSquarePref, transform.position, Quaternion.identity) as GameObject;
+		GameObject movingS = Instantiate (movingSquarePref, transform.position, Quaternion.identity);
 		// The moving copy is given the figure, the background colour and a darker variant of it.
 		movingS.GetComponent <MovingSquare>().Set (fig.sprite, fond.color, MyTools.StepCurve (fond.color, Color.black, selectedDarker), path, sendEndMessage);
 	}
