@@ -27,7 +27,7 @@ public class MovingSquare : MonoBehaviour {
 	// Spring made it so on occasion, two pathMakers were
 	// created for the same MovingSquare, this causes it
 	// to never stop moving and always sends back to
-	// GameControl.MoveEnded() when destroyed
+	// Game.MoveEnded() when destroyed
 	private bool onceOnly = true;
 
 	public void Set( Sprite figure, Color fondColor, Color bordColor, List<Vector3> path, bool end ){

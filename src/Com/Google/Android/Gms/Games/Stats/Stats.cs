@@ -4,7 +4,7 @@ namespace Com.Google.Android.Gms.Games.Stats {
 	/// Mirrors the Play services player stats interfaces; loadPlayerStats returns a PendingResult.
 	/// </summary>
 	public interface Stats {
-		Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+		Com.Google.Android.Gms.Common.Api.PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(Com.Google.Android.Gms.Common.Api.GoogleApiClient apiClient, bool forceReload);
 	}
 
 	public interface Stats_LoadPlayerStatsResult : Com.Google.Android.Gms.Common.Api.Result {
